@@ -15,6 +15,7 @@ namespace BetterArmor
         /// Larger values make armor reduce the damage ratio faster.
         /// </summary>
         public float ArmorAbsorbFactor = 1.75f;
+        public float BasicArmorEffectiveness = 20f;
 
         public float ArmorThresholdFactorPierce = 0.2f;
         public float ArmorThresholdFactorCut = 0.5f;
@@ -26,6 +27,7 @@ namespace BetterArmor
         /// </summary>
         public float ArmorSkillDamageAbsorb = 0.8f;
         public float ToddHoward = 1f;
+        public float BasicHorseArmorAmount = 0f;
         public float p = 0.01f;
         static Values _instance = null;
     }
