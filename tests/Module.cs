@@ -1,0 +1,20 @@
+using System;
+using System.IO;
+
+namespace BetterArmor.Tests
+{
+    static class Module
+    {
+        // Loads the built module as the game does at start, once for all tests.
+        static readonly Lazy<bool> Loaded = new Lazy<bool>(() =>
+        {
+            Game.Host.LoadModule(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../bin/Modules/BetterArmor"));
+            return true;
+        });
+
+        public static void Load()
+        {
+            _ = Loaded.Value;
+        }
+    }
+}
