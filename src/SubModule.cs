@@ -12,8 +12,11 @@ namespace BetterArmor
             try
             {
                 var harmony = new Harmony("MyCustomDamage");
-                // Applies every Harmony patch class in this assembly at load time.
-                harmony.PatchAll();
+                // Applies the patch classes of BetterArmor.cs at load time, one for each game method.
+                // CustomSMM, CustomSBD and CustomHorseArmor are earlier versions of them and are not applied.
+                harmony.CreateClassProcessor(typeof(ComputeRawDamageNewPatch)).Patch();
+                harmony.CreateClassProcessor(typeof(CalculateDamagePatch)).Patch();
+                harmony.CreateClassProcessor(typeof(HorseArmorPatch)).Patch();
             }
             catch (Exception ex)
             {

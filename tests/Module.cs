@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using Xunit;
+
+// The tests share the module's patches and Values.Instance, so none runs beside another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BetterArmor.Tests
 {
