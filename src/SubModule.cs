@@ -20,9 +20,8 @@ namespace BetterArmor
             }
             catch (Exception ex)
             {
-                // Only the inner exception's message is logged; when there is none, the logged
-                // message is null.
-                Exception baseEx = ex.InnerException;
+                // The inner exception's message is logged; when there is none, the exception's own.
+                Exception baseEx = ex.InnerException ?? ex;
 
                 FileLog.Log(baseEx?.Message);
             }
