@@ -46,17 +46,17 @@ namespace BetterArmor
             // With both added terms at zero the ratio is 1. For example, BasicArmorEffectiveness
             // 0, ArmorAbsorbFactor 1 and armour 100 give 100/200 = 0.5.
             float armorRatio = 100f / (100f + Values.Instance.BasicArmorEffectiveness + (armorEffectiveness * Values.Instance.ArmorAbsorbFactor));
-            float damageRatio = bluntDamage * armorRatio;
+            float rawDamage = bluntDamage * armorRatio;
             // Armour removes a flat amount after the ratio scaling and is clamped at zero, so
             // heavy armour can stop the non-blunt share entirely while the blunt share still gets
             // through.
             float damageNoBlunt = Math.Max(0f, (magnitude * armorRatio) - (armorEffectiveness * armorThresholdFactor));
-            damageRatio += damageNoBlunt * (1f - bluntFactor);
+            rawDamage += damageNoBlunt * (1f - bluntFactor);
             // Scales the reduction by the distance from 10, so a value of exactly 10 is unchanged,
             // values above 10 shrink and values below 10 grow.
-            float armorMult = (0.1f + (0.008f * armorEffectiveness) + (0.001f * (damageRatio - 10f))) * (1f - (0.3f * (1f - armorThresholdFactor)));
-            damageRatio -= armorMult * (damageRatio - 10f);
-            __result = damageRatio * absorbedDamageRatio;
+            float armorMult = (0.1f + (0.008f * armorEffectiveness) + (0.001f * (rawDamage - 10f))) * (1f - (0.3f * (1f - armorThresholdFactor)));
+            rawDamage -= armorMult * (rawDamage - 10f);
+            __result = rawDamage * absorbedDamageRatio;
             return false;
         }
     }
@@ -71,8 +71,8 @@ namespace BetterArmor
         {
             // This is the damage added on top of the raw hit. It is only positive when the model
             // raised the damage.
-            int inflicted = __result - collisionData.InflictedDamage;
-            if (inflicted > 0 && collisionData.InflictedDamage > 0 && Values.Instance.ArmorSkillDamageAbsorb > 0f)
+            int addedDamage = __result - collisionData.InflictedDamage;
+            if (addedDamage > 0 && collisionData.InflictedDamage > 0 && Values.Instance.ArmorSkillDamageAbsorb > 0f)
             {
                 // Capped so the armour share lies in [0, 1] before it is scaled. For example, 8
                 // absorbed of 20 inflicted with factor 1.5 gives 0.6, so 10 extra damage loses 6.
@@ -80,7 +80,7 @@ namespace BetterArmor
                 float ratio = (float)armorAbsorbed / (float)collisionData.InflictedDamage;
                 ratio = Math.Min(ratio * Values.Instance.ArmorSkillDamageAbsorb, 1f);
 
-                int absorb = (int)(inflicted * ratio);
+                int absorb = (int)(addedDamage * ratio);
                 if (absorb > 0)
                 {
                     __result -= absorb;
