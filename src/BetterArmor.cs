@@ -77,7 +77,7 @@ namespace BetterArmor
                 // Capped so the armour share lies in [0, 1] before it is scaled. For example, 8
                 // absorbed of 20 inflicted with factor 1.5 gives 0.6, so 10 extra damage loses 6.
                 int armorAbsorbed = Math.Min(collisionData.AbsorbedByArmor, collisionData.InflictedDamage);
-                float ratio = (float)armorAbsorbed / (float)collisionData.InflictedDamage;
+                float ratio = (float)armorAbsorbed / collisionData.InflictedDamage;
                 ratio = Math.Min(ratio * Values.Instance.ArmorSkillDamageAbsorb, 1f);
 
                 int absorb = (int)(addedDamage * ratio);

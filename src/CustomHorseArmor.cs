@@ -13,7 +13,7 @@ namespace BetterArmor
         static void Prefix(ref float armorAmountFloat, ref AgentFlag victimAgentFlag)
         {
             // A multiplier of exactly 1 changes nothing, so the scaling is skipped then.
-            if ((((int)victimAgentFlag & (int)AgentFlag.Mountable)) > 0 && !(Values.Instance.ToddHoward == 1))
+            if ((victimAgentFlag & AgentFlag.Mountable) > 0 && Values.Instance.ToddHoward != 1)
             {
                 // Only the armor value passed into the damage computation is scaled, for mountable
                 // victims only.

@@ -52,7 +52,7 @@ namespace BetterArmor
             rawDamage += damageSharp * (1.0f - bluntFactor);
             // The reduction grows with armor and with damage, and a lower threshold factor weakens
             // it. Raw damage under 10 is raised instead of reduced.
-            float flatAbsorbReduction = (0.1f + 0.008f * armorEffectiveness + 0.001f * (rawDamage - 10.0f)) * (float)(1.0f - 0.3f * (1 - armorThresholdFactor));
+            float flatAbsorbReduction = (0.1f + 0.008f * armorEffectiveness + 0.001f * (rawDamage - 10.0f)) * (1.0f - 0.3f * (1 - armorThresholdFactor));
             rawDamage -= flatAbsorbReduction * (rawDamage - 10.0f);
 
             __result = rawDamage * absorbedDamageRatio;
