@@ -23,7 +23,7 @@ namespace BetterArmor
                 // The inner exception's message is logged; when there is none, the exception's own.
                 Exception baseEx = ex.InnerException ?? ex;
 
-                FileLog.Log(baseEx?.Message);
+                FileLog.Log(baseEx.Message);
             }
         }
     }
